@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Cleaner : MonoBehaviour {
+
+	public DeseaseType targetType;
+	
+	void Start () 
+	{
+	
+	}
+	
+	/// <summary>
+	/// Runs every physics step while overlapping, so MyFun repeats.
+	/// </summary>
+	void OnTriggerStay(Collider cold)
+	{
+		targetType = cold.GetComponent<DeseaseType>();
+	
+		// False when the collider has no DeseaseType.
+		if (targetType && targetType.myType == DeseaseType.ThisType.fungus2)
+		{
+				targetType.MyFun();
+    	}
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Laser: treats microObjects while overlapping; the blast effect plays once on entry.
+/// </summary>
+public class Laser : MonoBehaviour {
+
+    public DeseaseType targetType;
+
+    // Use this for initialization
+    void Awake () {
+    }
+
+    void OnTriggerStay(Collider cold) {
+        targetType = cold.GetComponent<DeseaseType>();
+        if (targetType && targetType.myType == DeseaseType.ThisType.microObjects) {
+            targetType.MyFun();
+        }
+    }
+
+    void OnTriggerExit() {
+    }
+
+    void OnTriggerEnter(Collider cold) {
+        targetType = cold.GetComponent<DeseaseType>();
+        if (targetType && targetType.myType == DeseaseType.ThisType.microObjects) {
+            EffectsController.instance.ShowEffect("microObjBlast",cold.transform.position);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Spray: treats blind objects while overlapping; bubbles spawn once per entry from the pool.
+/// </summary>
+public class Spray : MonoBehaviour {
+
+    public DeseaseType targetType;
+
+    // Use this for initialization
+    void Start () {
+    }
+
+    void OnTriggerStay(Collider cold) {
+        targetType = cold.GetComponent<DeseaseType>();
+        if (targetType && targetType.myType == DeseaseType.ThisType.blind) {
+            targetType.MyFun();
+        }
+    }
+
+    void OnTriggerEnter(Collider cold) {
+        targetType = cold.GetComponent<DeseaseType>();
+        if (targetType && targetType.myType == DeseaseType.ThisType.blind) {
+            PoolingSystem.Instance.InstantiateAPS("bubbles",cold.transform.position,Quaternion.identity);
+        }
+    }
+}
