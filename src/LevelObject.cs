@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a slide of the level selection.
+/// </summary>
+public class LevelObject : MonoBehaviour {
+}
