@@ -51,6 +51,7 @@ public class LevelSelection : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        Names.CopyTo(targTxtEnd, 0);
         if (GirlGameConfigs.mee)
         {
             GirlGameConfigs.mee.showRotationAds(1, AdsPageType.upgradeOrLevelSelection, false);

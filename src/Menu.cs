@@ -65,6 +65,8 @@ public class Menu : MonoBehaviour {
     }
     void lightandshadow()
 		{
+			shadow.SetActive(true);
+			sunLight.SetActive(true);
 			if (count < 2) 
 				{
 					Invoke ("lightandshadowdeactive", 0.25f); 
@@ -73,6 +75,8 @@ public class Menu : MonoBehaviour {
 		}
 		void lightandshadowdeactive()
 		{
+			shadow.SetActive(false);
+			sunLight.SetActive(false);
 			 Invoke ("lightandshadow",0.25f);
 		}
 
@@ -133,6 +137,7 @@ public class Menu : MonoBehaviour {
 				}
 			}
 		}
+		Swipe ();
     }
 
     public void Swipe()
@@ -140,7 +145,7 @@ public class Menu : MonoBehaviour {
         this.Direction = SwipeDirections.None;
         if (Input.GetMouseButtonDown(0))
             pos=Input.mousePosition;
-        if (Input.GetMouseButtonDown(0))
+        if (Input.GetMouseButtonUp(0))
         delta = pos - Input.mousePosition;
         if (Mathf.Abs(delta.y) > swipeResistanceY)
         {
