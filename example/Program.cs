@@ -14,7 +14,10 @@ public static class Play {
 
     public static void Seconds(float seconds) => Frames((int)Math.Ceiling(seconds * 60));
 
-    static Vector3 Pixels(Vector3 world) => Camera.main.WorldToScreenPoint(world);
+    public static Vector3 Pixels(Vector3 world) {
+        Vector3 pixels = Camera.main.WorldToScreenPoint(world);
+        return new Vector3(pixels.x, pixels.y);
+    }
 
     public static void Tap(Vector3 at) {
         Engine.Press(Pixels(at));

@@ -52,6 +52,7 @@ public class ToothRemover : MonoBehaviour {
             targetType.gameObject.AddComponent<Rigidbody2D>();
             Collider2D TargetCol = targetType.gameObject.GetComponent<Collider2D>();
             targetType.DestroyMe(1);
+            FreeHands();
         }
     }
 
