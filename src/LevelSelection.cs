@@ -136,14 +136,15 @@ public class LevelSelection : MonoBehaviour
     public static void UnlockNextLevel()
     {
         unlockLvlStatus = PlayerPrefsX.GetIntArray("LevelStats", 0, totalLevels);
-        // Only indices up to 4 get a flag. SelectedLevel still increments, so from 4 it becomes 5
-        // until ShowPlayBtn clamps it.
+        // Only indices up to 4 get a flag, and the selection stops at 4 with them. The picker
+        // position follows the selection.
         if (SelectedLevel < 4)
         {
             unlockLvlStatus[SelectedLevel + 1] = 1;
+            SelectedLevel++;
         }
         PlayerPrefsX.SetIntArray("LevelStats", unlockLvlStatus);
-        SelectedLevel++;
+        level = SelectedLevel;
     }
     public void GotoLevel(int lvlNumber)
     {
@@ -169,8 +170,7 @@ public class LevelSelection : MonoBehaviour
         // it was.
         if (BribeviaMoreGames.mee&&BribeviaMoreGames.mee.IsExitShowing) return;
         LevelsManager.currentLevel = SelectedLevel;
-        // The clamp runs after the sprite and LevelsManager.currentLevel have taken the unclamped
-        // value, but before unlockLvlStatus is indexed.
+        // The clamp runs before unlockLvlStatus is indexed.
         if (SelectedLevel >= 4)
         {
             SelectedLevel = 4;

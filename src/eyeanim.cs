@@ -32,6 +32,8 @@ public class eyeanim : MonoBehaviour
 	{
 		isloop = loop;
 		_speed = speed;
+		// A new call restarts the animation, so Awake and Start leave one loop running.
+		StopAllCoroutines();
 		StartCoroutine(FramePlay());
 	}
 

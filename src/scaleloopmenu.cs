@@ -16,7 +16,7 @@ public class scaleloopmenu : MonoBehaviour
 
 
 				Hashtable ht = new Hashtable ();
-				ht.Add ("scale", transform.localScale * 1.3f);
+				ht.Add ("scale", orgScale * 1.3f);
 				ht.Add ("time", 4);
 				// With ping-pong, the scale grows to 1.3 times over four seconds, shrinks back,
 				// and repeats.

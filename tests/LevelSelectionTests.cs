@@ -120,6 +120,11 @@ public class LevelSelectionTests {
         LevelSelection.SelectedLevel = 4;
         LevelSelection.UnlockNextLevel();
         Assert.Equal(new[] { 1, 0, 0, 1, 0, 0 }, PlayerPrefsX.GetIntArray("LevelStats").Take(6));
+        Application.LoadLevel("LevelSelection");
+        Play.Seconds(1.5f);
+        LevelSelection s = LevelSelection.Instance;
+        Assert.Equal(4, LevelsManager.currentLevel);
+        Assert.Same(s.levelNames[4], s.LevelsCount.sprite);
         LevelSelection.UnlockAllLevels();
         Assert.All(PlayerPrefsX.GetIntArray("LevelStats"), flag => Assert.Equal(1, flag));
     }

@@ -82,6 +82,10 @@ public class MenuTests {
         Assert.Equal(1.3, pulse.localScale.x, 2);
         Play.Seconds(2);
         Assert.Equal(1.15, pulse.localScale.x, 2);
+        pulse.gameObject.SetActive(false);
+        pulse.gameObject.SetActive(true);
+        Play.Seconds(2);
+        Assert.Equal(1, pulse.localScale.x, 2);
         Play.Tap(pulse.position);
         Play.Seconds(1);
         Assert.Equal(Vector3.one, pulse.localScale);

@@ -98,6 +98,8 @@ namespace UnityEngine {
             Step(r);
         }
 
+        internal static void Stop(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         static void Step(Routine r) {
             if (!r.owner || !r.owner.gameObject.activeInHierarchy || !r.steps.MoveNext()) {
                 routines.Remove(r);
