@@ -12,9 +12,9 @@ public class Cleaner : MonoBehaviour {
 	/// <summary>
 	/// Runs every physics step while overlapping, so MyFun repeats.
 	/// </summary>
-	void OnTriggerStay(Collider cold)
+	void OnTriggerStay(Collider other)
 	{
-		targetType = cold.GetComponent<DeseaseType>();
+		targetType = other.GetComponent<DeseaseType>();
 	
 		// False when the collider has no DeseaseType.
 		if (targetType && targetType.myType == DeseaseType.ThisType.fungus2)

@@ -21,8 +21,8 @@ public class Drill : MonoBehaviour {
         orgPos = objToVibrate.transform.localPosition;
     }
 
-    void OnTriggerStay(Collider cold) {
-        targetType = cold.GetComponent<DeseaseType>();
+    void OnTriggerStay(Collider other) {
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.toothHoles) {
             targetType.MyFun();
             if (targetType.myStrength > 0)
@@ -36,8 +36,8 @@ public class Drill : MonoBehaviour {
         StopVibrating();
     }
 
-    void OnTriggerEnter(Collider cold) {
-        targetType = cold.GetComponent<DeseaseType>();
+    void OnTriggerEnter(Collider other) {
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.toothHoles) {
         }
         

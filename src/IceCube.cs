@@ -17,9 +17,9 @@ public class IceCube : DragObjectBase {
     void Start () {
     }
 
-    void OnTriggerStay(Collider cold) {
+    void OnTriggerStay(Collider other) {
         if (allowNow == false)return;
-        targetType = cold.GetComponent<DeseaseType>();
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.sideInfection) {
             targetType.MyFun();
             if (targetType.myStrength <= 0) {

@@ -22,10 +22,10 @@ public class Injection : MonoBehaviour {
         helpAnim.SetActive(false);
     }
 
-    void OnTriggerStay(Collider cold) {
-        if (cold.GetComponent<DeseaseType>() && cold.GetComponent<DeseaseType>().myType == DeseaseType.ThisType.infectionBubble) {
+    void OnTriggerStay(Collider other) {
+        if (other.GetComponent<DeseaseType>() && other.GetComponent<DeseaseType>().myType == DeseaseType.ThisType.infectionBubble) {
         } else return;
-        targetType = cold.GetComponent<DeseaseType>();
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.infectionBubble) {
             // Keeps the syringe in place over the bubble instead of easing back while the player
             // presses.
@@ -48,7 +48,7 @@ public class Injection : MonoBehaviour {
     /// <summary>
     /// Leaving any collider resets pulling, even a collider that is not the bubble.
     /// </summary>
-    void OnTriggerExit(Collider cold) {
+    void OnTriggerExit(Collider other) {
         if (targetType) {
             targetType = null;
             myDragBase.ShouldReset = true;

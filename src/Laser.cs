@@ -11,8 +11,8 @@ public class Laser : MonoBehaviour {
     void Awake () {
     }
 
-    void OnTriggerStay(Collider cold) {
-        targetType = cold.GetComponent<DeseaseType>();
+    void OnTriggerStay(Collider other) {
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.microObjects) {
             targetType.MyFun();
         }
@@ -21,10 +21,10 @@ public class Laser : MonoBehaviour {
     void OnTriggerExit() {
     }
 
-    void OnTriggerEnter(Collider cold) {
-        targetType = cold.GetComponent<DeseaseType>();
+    void OnTriggerEnter(Collider other) {
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.microObjects) {
-            EffectsController.instance.ShowEffect("microObjBlast",cold.transform.position);
+            EffectsController.instance.ShowEffect("microObjBlast",other.transform.position);
         }
     }
 }

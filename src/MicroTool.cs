@@ -11,18 +11,18 @@ public class MicroTool : MonoBehaviour {
     void Start () {
     }
 
-    void OnTriggerStay(Collider cold) {
+    void OnTriggerStay(Collider other) {
     }
 
     void OnTriggerExit() {
     }
 
-    void OnTriggerEnter(Collider cold) {
-        if (cold.name == "InnerView") {
+    void OnTriggerEnter(Collider other) {
+        if (other.name == "InnerView") {
             ShowMicroLevel();
             ToolsManager.instance.ShowTools();
             // Both objects are destroyed so the switch can happen only once.
-            Destroy(cold.gameObject);
+            Destroy(other.gameObject);
             Destroy(gameObject);
         }
     }

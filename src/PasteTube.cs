@@ -15,8 +15,8 @@ public class PasteTube : MonoBehaviour {
 
     }
 
-    void OnTriggerEnter(Collider cold) {
-        targetType = cold.GetComponent<DeseaseType>();
+    void OnTriggerEnter(Collider other) {
+        targetType = other.GetComponent<DeseaseType>();
         // Only one mark at a time; a new one can appear only after the previous one is destroyed.
         if (targetType && targetType.myType == DeseaseType.ThisType.mouthInjury && cloneObject == null) {
             targetType.MyFun();

@@ -20,26 +20,26 @@ public class Remover : MonoBehaviour {
         }
     }
 
-    void OnTriggerStay(Collider cold) {
+    void OnTriggerStay(Collider other) {
 
-        if (cold.GetComponent<DeseaseType>() && cold.GetComponent<DeseaseType>().myType == DeseaseType.ThisType.removable) {} else return;
+        if (other.GetComponent<DeseaseType>() && other.GetComponent<DeseaseType>().myType == DeseaseType.ThisType.removable) {} else return;
 
         // Holding something already makes it a DeseaseType child, so a second object cannot be
         // picked up.
         if (GetComponentsInChildren<DeseaseType>().Length>0)return;
-        targetType = cold.GetComponent<DeseaseType>();
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.removable) {
             targetType.MyFun();   
             if (targetType.myStrength <= 0) {
                 // Moved to the parent's position first, then parented, so it sits between the
                 // tips.
-                cold.transform.position = transform.parent.position;
-                cold.transform.parent = transform;
-				print(cold.transform.localPosition);
+                other.transform.position = transform.parent.position;
+                other.transform.parent = transform;
+				print(other.transform.localPosition);
                 if (hands.Length > 0)
                     JoinHands();
             }
-            targetType = cold.GetComponent<DeseaseType>();
+            targetType = other.GetComponent<DeseaseType>();
         }
     }
 

@@ -11,8 +11,8 @@ public class Remover2 : MonoBehaviour {
     void Start () {
     }
 
-    void OnTriggerStay(Collider cold) {
-        targetType = cold.GetComponent<DeseaseType>();
+    void OnTriggerStay(Collider other) {
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.fungus3) {
             targetType.MyFun();
         }

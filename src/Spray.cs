@@ -11,17 +11,17 @@ public class Spray : MonoBehaviour {
     void Start () {
     }
 
-    void OnTriggerStay(Collider cold) {
-        targetType = cold.GetComponent<DeseaseType>();
+    void OnTriggerStay(Collider other) {
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.blind) {
             targetType.MyFun();
         }
     }
 
-    void OnTriggerEnter(Collider cold) {
-        targetType = cold.GetComponent<DeseaseType>();
+    void OnTriggerEnter(Collider other) {
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.blind) {
-            PoolingSystem.Instance.InstantiateAPS("bubbles",cold.transform.position,Quaternion.identity);
+            PoolingSystem.Instance.InstantiateAPS("bubbles",other.transform.position,Quaternion.identity);
         }
     }
 }

@@ -17,10 +17,10 @@ public class Tissues : DragObjectBase {
     void Start () {
     }
 
-    void OnTriggerStay(Collider cold) {
+    void OnTriggerStay(Collider other) {
         if (allowNow == false)
             return;
-        targetType = cold.GetComponent<DeseaseType>();
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.mouthWater) {
             targetType.MyFun();
             if (targetType.myStrength <= 0) {

@@ -21,20 +21,20 @@ public class ToothRemover : MonoBehaviour {
         }
     }
 
-    void OnTriggerEnter2D(Collider2D cold)
+    void OnTriggerEnter2D(Collider2D other)
     {
-        Debug.Log("--- spray hits.. " + cold.name);
+        Debug.Log("--- spray hits.. " + other.name);
         // Only one tooth at a time; targetType is cleared on trigger exit.
-        if (cold.tag == "Teeth" && targetType == null) {
-            targetType = cold.GetComponent<DeseaseType>();
-            cold.transform.position = transform.parent.position;
-            cold.transform.parent = transform;
+        if (other.tag == "Teeth" && targetType == null) {
+            targetType = other.GetComponent<DeseaseType>();
+            other.transform.position = transform.parent.position;
+            other.transform.parent = transform;
             JoinHands();
             // Name must be five characters then a number; e.g. a tooth named with a five-letter
             // prefix and "12" shows tooth 12. Other names throw.
-            TeethController.instance.ShowTooth(int.Parse(cold.name.Substring(5, cold.name.Length - 5)));
+            TeethController.instance.ShowTooth(int.Parse(other.name.Substring(5, other.name.Length - 5)));
 			InGameSounds.instance.PlaySound(InGameSounds.toothRemove,0);
-            Debug.Log("--***" + cold.name.Substring(5, cold.name.Length - 5));
+            Debug.Log("--***" + other.name.Substring(5, other.name.Length - 5));
         }
     }
 

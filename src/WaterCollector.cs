@@ -23,12 +23,12 @@ public class WaterCollector : MonoBehaviour {
         HideEffect();
     }
 
-    void OnTriggerStay(Collider cold) {
+    void OnTriggerStay(Collider other) {
 
-        if (cold.GetComponent<DeseaseType>() && cold.GetComponent<DeseaseType>().myType == DeseaseType.ThisType.waterInside) {
+        if (other.GetComponent<DeseaseType>() && other.GetComponent<DeseaseType>().myType == DeseaseType.ThisType.waterInside) {
         } else return;
 
-        targetType = cold.GetComponent<DeseaseType>();
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.waterInside) {
             targetType.WaterCollectFun();
         }

@@ -20,11 +20,11 @@ public class WaterFiller : MonoBehaviour {
         HideEffect();
     }
 
-    void OnTriggerStay(Collider cold) {
-        if (cold.GetComponent<DeseaseType>() && cold.GetComponent<DeseaseType>().myType == DeseaseType.ThisType.waterInside) {
+    void OnTriggerStay(Collider other) {
+        if (other.GetComponent<DeseaseType>() && other.GetComponent<DeseaseType>().myType == DeseaseType.ThisType.waterInside) {
         } else return;
 
-        targetType = cold.GetComponent<DeseaseType>();
+        targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.waterInside) {
             targetType.MyFun();
         }
