@@ -10,7 +10,7 @@ public class Cleaner : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs every physics step while overlapping, so MyFun repeats.
+	/// Runs every physics step while overlapping, so Treat repeats.
 	/// </summary>
 	void OnTriggerStay(Collider other)
 	{
@@ -19,7 +19,7 @@ public class Cleaner : MonoBehaviour {
 		// False when the collider has no DeseaseType.
 		if (targetType && targetType.myType == DeseaseType.ThisType.fungus2)
 		{
-				targetType.MyFun();
+				targetType.Treat();
     	}
 	}
 }

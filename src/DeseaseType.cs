@@ -18,7 +18,7 @@ public class DeseaseType : MonoBehaviour {
     /// <summary>
     /// One treatment step; waterInside is filled instead, up to 100.
     /// </summary>
-    public void MyFun() {
+    public void Treat() {
         if (myType == ThisType.waterInside)
             myStrength = Mathf.Min(myStrength + amount, 100);
         else WaterCollectFun();

@@ -24,7 +24,7 @@ public class Drill : MonoBehaviour {
     void OnTriggerStay(Collider other) {
         targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.toothHoles) {
-            targetType.MyFun();
+            targetType.Treat();
             if (targetType.myStrength > 0)
                 VibrateTool();
             else StopVibrating();

@@ -21,7 +21,7 @@ public class IceCube : DragObjectBase {
         if (allowNow == false)return;
         targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.sideInfection) {
-            targetType.MyFun();
+            targetType.Treat();
             if (targetType.myStrength <= 0) {
 
             }

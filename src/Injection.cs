@@ -32,7 +32,7 @@ public class Injection : MonoBehaviour {
             myDragBase.ShouldReset = false;
             helpAnim.SetActive(true);
             if (canPull) {
-                targetType.MyFun();
+                targetType.Treat();
                 if (targetType.myStrength <= 0) {
                     myDragBase.ShouldReset = true;
                     myAnimator.enabled = false;

@@ -14,7 +14,7 @@ public class Laser : MonoBehaviour {
     void OnTriggerStay(Collider other) {
         targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.microObjects) {
-            targetType.MyFun();
+            targetType.Treat();
         }
     }
 

@@ -19,7 +19,7 @@ public class PasteTube : MonoBehaviour {
         targetType = other.GetComponent<DeseaseType>();
         // Only one mark at a time; a new one can appear only after the previous one is destroyed.
         if (targetType && targetType.myType == DeseaseType.ThisType.mouthInjury && cloneObject == null) {
-            targetType.MyFun();
+            targetType.Treat();
             cloneObject = Instantiate (cloneRef,targetType.transform.position,Quaternion.identity) as GameObject;
             cloneObject.transform.Rotate(0,0,-41.5f);
             cloneObject.transform.localScale = new Vector3 (0.06f,0.06f,0.06f);

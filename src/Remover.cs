@@ -29,7 +29,7 @@ public class Remover : MonoBehaviour {
         if (GetComponentsInChildren<DeseaseType>().Length>0)return;
         targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.removable) {
-            targetType.MyFun();   
+            targetType.Treat();   
             if (targetType.myStrength <= 0) {
                 // Moved to the parent's position first, then parented, so it sits between the
                 // tips.

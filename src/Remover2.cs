@@ -14,7 +14,7 @@ public class Remover2 : MonoBehaviour {
     void OnTriggerStay(Collider other) {
         targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.fungus3) {
-            targetType.MyFun();
+            targetType.Treat();
         }
     }
 }

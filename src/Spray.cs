@@ -14,7 +14,7 @@ public class Spray : MonoBehaviour {
     void OnTriggerStay(Collider other) {
         targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.blind) {
-            targetType.MyFun();
+            targetType.Treat();
         }
     }
 

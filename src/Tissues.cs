@@ -22,7 +22,7 @@ public class Tissues : DragObjectBase {
             return;
         targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.mouthWater) {
-            targetType.MyFun();
+            targetType.Treat();
             if (targetType.myStrength <= 0) {
 
             }

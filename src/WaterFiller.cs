@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Fills water: same as WaterCollector but the target is handled with MyFun.
+/// Fills water: same as WaterCollector but the target is handled with Treat.
 /// </summary>
 public class WaterFiller : MonoBehaviour {
 
@@ -26,7 +26,7 @@ public class WaterFiller : MonoBehaviour {
 
         targetType = other.GetComponent<DeseaseType>();
         if (targetType && targetType.myType == DeseaseType.ThisType.waterInside) {
-            targetType.MyFun();
+            targetType.Treat();
         }
         ShowEffect();
         // Strength 100 gives _Progress 1.
