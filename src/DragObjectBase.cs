@@ -92,7 +92,7 @@ public class DragObjectBase : MonoBehaviour {
                 // A cloning tool stays put and spawns a copy that is already held; the copy
                 // follows the pointer from this frame.
                 if (ShouldClone) {
-                    GameObject TempObj = Instantiate(cloneObject) as GameObject;
+                    GameObject TempObj = Instantiate(cloneObject);
                     TempObj.GetComponent<DragObjectBase>().ShouldClone=false;
                     TempObj.GetComponent<DragObjectBase>().once=false;
                     TempObj.GetComponent<DragObjectBase>().hits=true;
@@ -130,14 +130,14 @@ public class DragObjectBase : MonoBehaviour {
 			// Clones are removed on release; a movable clone first slides 5 units right, so it
 			// lives for 1 second.
 			if (ImClone) {
-				float DestTyme = 0.1f;
+				float destroyDelay = 0.1f;
 				if (ImCloneMovable) {
-					DestTyme = 1;
+					destroyDelay = 1;
 					iTween.MoveBy (gameObject, iTween.Hash ("x", 5, "time", 0.5f,"delay",0.2f));
 				} else {
-					DestTyme = 0.1f;
+					destroyDelay = 0.1f;
 				}
-				Destroy (gameObject, DestTyme);
+				Destroy (gameObject, destroyDelay);
 			}
         }
     }

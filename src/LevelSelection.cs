@@ -289,7 +289,7 @@ public class LevelSelection : MonoBehaviour
         SelectedLevel = level;
         print(SelectedLevel);
        LevelsManager.currentLevel = SelectedLevel;
-        LevelsCount.GetComponent<Image>().sprite = levelNames[level];
+        LevelsCount.sprite = levelNames[level];
         NamesandProblems();
         ShowPlayBtn();
     }
@@ -303,7 +303,7 @@ public class LevelSelection : MonoBehaviour
         SelectedLevel = level;
         print(SelectedLevel);
         LevelsManager.currentLevel = SelectedLevel;
-        LevelsCount.GetComponent<Image>().sprite = levelNames[level];
+        LevelsCount.sprite = levelNames[level];
         NamesandProblems();
         ShowPlayBtn();
     }

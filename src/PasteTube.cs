@@ -20,7 +20,7 @@ public class PasteTube : MonoBehaviour {
         // Only one mark at a time; a new one can appear only after the previous one is destroyed.
         if (targetType && targetType.myType == DeseaseType.ThisType.mouthInjury && cloneObject == null) {
             targetType.Treat();
-            cloneObject = Instantiate (cloneRef,targetType.transform.position,Quaternion.identity) as GameObject;
+            cloneObject = Instantiate (cloneRef,targetType.transform.position,Quaternion.identity);
             cloneObject.transform.Rotate(0,0,-41.5f);
             cloneObject.transform.localScale = new Vector3 (0.06f,0.06f,0.06f);
             iTween.FadeTo(cloneObject,iTween.Hash("a",0,"time",2));

@@ -53,7 +53,6 @@ public class Remover : MonoBehaviour {
             // happens once.
             if (targetType.gameObject.GetComponent<Rigidbody>() == null) {
                 targetType.gameObject.AddComponent<Rigidbody>();
-                Collider TargetCol = targetType.gameObject.GetComponent<Collider>();
                 targetType.DestroyMe(0.2f);
             }
             if (hands.Length > 0)

@@ -50,7 +50,6 @@ public class ToothRemover : MonoBehaviour {
         // after 1 second, from running twice.
         if ((Input.GetMouseButtonUp(0) && targetType && targetType.gameObject.GetComponent<Rigidbody2D>() == null)) {
             targetType.gameObject.AddComponent<Rigidbody2D>();
-            Collider2D TargetCol = targetType.gameObject.GetComponent<Collider2D>();
             targetType.DestroyMe(1);
             FreeHands();
         }
