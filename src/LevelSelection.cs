@@ -36,9 +36,9 @@ public class LevelSelection : MonoBehaviour
     private Vector3 initPosition = Vector3.zero;
     private Vector3 initPlayScale = Vector3.zero;
     private Vector3 targetPos = Vector3.zero;
-    public Sprite[] levelNames = new Sprite[20];
+    public Sprite[] levelNames = new Sprite[totalLevels];
     private string[] Names = { "Max", "Ed", "Molly", "Veronica", "Sadie" };
-    private string[] targTxtEnd = new string[20];
+    private string[] targTxtEnd = new string[totalLevels];
     public Sprite lockTexture;
     public Sprite unlockTexture;
     public Text levelName;
